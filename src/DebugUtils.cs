@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Diagnostics;
 using System.Linq;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// A static class containing utility methods for assisting in debugging something.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using System;
 
@@ -226,7 +227,32 @@ public class EventBase : MonoBehaviour
         {
             // Make a three dimensional amount
             var amount = Vector3.one * cameraShake.amount;
+            StartCoroutine(ShakeCamera(amount));
         }
+    }
+
+    /// <summary>
+    /// Moves the main camera by up to amount on each axis every frame for the shake's duration,
+    /// then puts it back where it was.
+    /// </summary>
+    /// <param name="amount">The largest offset on each axis.</param>
+    private IEnumerator ShakeCamera(Vector3 amount)
+    {
+        Transform cameraTransform = Camera.main.transform;
+        Vector3 startPosition = cameraTransform.localPosition;
+        float endTime = Time.time + cameraShake.duration;
+
+        while (Time.time < endTime)
+        {
+            cameraTransform.localPosition = startPosition + new Vector3(
+                UnityEngine.Random.Range(-amount.x, amount.x),
+                UnityEngine.Random.Range(-amount.y, amount.y),
+                UnityEngine.Random.Range(-amount.z, amount.z));
+
+            yield return null;
+        }
+
+        cameraTransform.localPosition = startPosition;
     }
 
     /// <summary>

@@ -18,6 +18,17 @@ public static class MathUtils
     }
 
     /// <summary>
+    /// Returns the square of the distance between two points.
+    /// </summary>
+    /// <param name="point1">The first point.</param>
+    /// <param name="point2">The second point.</param>
+    /// <returns>The distance squared between the two given points.</returns>
+    public static float DistanceSquared(this Vector3 point1, Vector3 point2)
+    {
+        return (point1 - point2).sqrMagnitude;
+    }
+
+    /// <summary>
     /// Returns a bool indicating if two floats are extremely close to each other.
     /// </summary>
     /// <param name="f1">The first value.</param>

@@ -627,6 +627,20 @@ public partial class PlayerAudioSource : MonoBehaviour
     }
     #region Coroutine Methods
     /// <summary>
+    /// Writes every group's volume, pitch and loop to its AudioSource again each frame until it is
+    /// stopped, so that a change of the AudioManager's settings or of LoopAll is heard at once.
+    /// </summary>
+    IEnumerator CoroutineUpdate()
+    {
+        while (true)
+        {
+            foreach (AudioSourceGroup group in groups)
+                group.UpdateSource();
+
+            yield return null;
+        }
+    }
+    /// <summary>
     /// The method to fade an AudioSourceGroup up.
     /// </summary>
     /// <param name="source">The source to fade up.</param>
