@@ -90,14 +90,17 @@ public class EventTests : SceneTest
     [Fact]
     public void DelayedCallbackRunsOnceOnTheFirstFrameAfterItsDelay()
     {
-        int calls = 0;
+        int calls = 0, laterCalls = 0;
+        DelayedExecution.AddDelayedCallback(0.45f, () => laterCalls++);
         DelayedExecution.AddDelayedCallback(0.25f, () => calls++);
         Frames(2);
         Assert.Equal(0, calls);
         Frames(1);
         Assert.Equal(1, calls);
+        Assert.Equal(0, laterCalls);
         Frames(3);
         Assert.Equal(1, calls);
+        Assert.Equal(1, laterCalls);
     }
 
     [Fact]
