@@ -90,7 +90,8 @@ public static class DebugUtils
         // Draw lines around the z axis
         for (int i = 0; i < lineCount; i++)
         {
-            Vector3 lineSegmentPoint = Quaternion.AngleAxis(i * 36, Vector3.forward) * new Vector3(0, 0, radius);
+            // Rotating (0, radius, 0) about the z axis sweeps the segments through the x-y plane.
+            Vector3 lineSegmentPoint = Quaternion.AngleAxis(i * 36, Vector3.forward) * new Vector3(0, radius, 0);
             Debug.DrawLine(point + lineSegmentPoint, point - lineSegmentPoint, color, duration, depthTest);
         }
         // Draw lines around the x axis

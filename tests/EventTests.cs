@@ -199,13 +199,16 @@ public class EventTests : SceneTest
     }
 
     /// <summary>
-    /// A TriggerPlayerAudioSource zone controlling one PlayerAudioSource of the Ambience group.
+    /// A TriggerPlayerAudioSource zone controlling one PlayerAudioSource of the Ambience group,
+    /// which plays on awake when playing is set.
     /// </summary>
-    private PlayerAudioSource MakeAudioZone(string state, bool fade, bool repeat, bool onExit)
+    private PlayerAudioSource MakeAudioZone(string state, bool fade, bool repeat, bool onExit, bool playing = false)
     {
         MakeLibrary();
         PlayerAudioSource source = MakeInactive("Ambience", typeof(PlayerAudioSource)).GetComponent<PlayerAudioSource>();
-        source.CreateGroup(AudioType.Music, "World", "Ambience").loop = true;
+        AudioSourceGroup group = source.CreateGroup(AudioType.Music, "World", "Ambience");
+        group.loop = true;
+        group.playOnAwake = playing;
         source.SetVolumeCore(0.5f);
         source.gameObject.SetActive(true);
         MakeZone<TriggerPlayerAudioSource>(t =>
@@ -268,18 +271,7 @@ public class EventTests : SceneTest
     [Fact]
     public void OffZoneStopsPlayingSources()
     {
-        MakeLibrary();
-        PlayerAudioSource source = MakeInactive("Ambience", typeof(PlayerAudioSource)).GetComponent<PlayerAudioSource>();
-        AudioSourceGroup group = source.CreateGroup(AudioType.Music, "World", "Ambience");
-        group.playOnAwake = true;
-        group.loop = true;
-        source.gameObject.SetActive(true);
-        MakeZone<TriggerPlayerAudioSource>(t =>
-        {
-            Inspector.Set(t, "state", "Off");
-            Inspector.Set(t, "sources", new List<PlayerAudioSource> { source });
-        });
-        Frames(1);
+        PlayerAudioSource source = MakeAudioZone("Off", false, false, false, true);
         Assert.True(source.AreAllPlaying());
         MovePlayer(true);
         Frames(1);

@@ -62,8 +62,9 @@ public class UtilityTests : SceneTest
         Assert.StartsWith(Environment.NewLine, error.StackTrace);
         Assert.DoesNotContain("DebugUtils.Assert", error.StackTrace);
 
-        DebugUtils.DrawLineSphereAroundPoint(Vector3.zero, Color.black);
+        DebugUtils.DrawLineSphereAroundPoint(Vector3.zero, Color.black, 10f);
         Assert.Equal(30, Log.Split('\n').Count(line => line.StartsWith("Line ")));
+        Assert.Contains("Line (0.0, 10.0, 0.0) to (0.0, -10.0, 0.0)", Log);
     }
 
     [Fact]
