@@ -233,26 +233,29 @@ public class EventBase : MonoBehaviour
 
     /// <summary>
     /// Moves the main camera by up to amount on each axis every frame for the shake's duration,
-    /// then puts it back where it was.
+    /// taking back the offset of the frame before, so that shakes which overlap add up, and at
+    /// the end takes back its last offset.
     /// </summary>
     /// <param name="amount">The largest offset on each axis.</param>
     private IEnumerator ShakeCamera(Vector3 amount)
     {
         Transform cameraTransform = Camera.main.transform;
-        Vector3 startPosition = cameraTransform.localPosition;
+        Vector3 offset = Vector3.zero;
         float endTime = Time.time + cameraShake.duration;
 
         while (Time.time < endTime)
         {
-            cameraTransform.localPosition = startPosition + new Vector3(
+            Vector3 newOffset = new Vector3(
                 UnityEngine.Random.Range(-amount.x, amount.x),
                 UnityEngine.Random.Range(-amount.y, amount.y),
                 UnityEngine.Random.Range(-amount.z, amount.z));
+            cameraTransform.localPosition += newOffset - offset;
+            offset = newOffset;
 
             yield return null;
         }
 
-        cameraTransform.localPosition = startPosition;
+        cameraTransform.localPosition -= offset;
     }
 
     /// <summary>

@@ -195,7 +195,14 @@ public class EventTests : SceneTest
         Assert.NotEqual(start, mainCamera.position);
         Assert.True(Math.Abs(offset.x) <= 0.5f && Math.Abs(offset.y) <= 0.5f && Math.Abs(offset.z) <= 0.5f);
         Frames(4);
-        Assert.Equal(start, mainCamera.position);
+        Assert.InRange((mainCamera.position - start).sqrMagnitude, 0f, 1e-8f);
+
+        // A second shake that begins while the first runs leaves the camera where it began too.
+        recorder.Shake(0.5f, 0.35f, 0f);
+        Frames(2);
+        recorder.Shake(0.5f, 0.35f, 0f);
+        Frames(6);
+        Assert.InRange((mainCamera.position - start).sqrMagnitude, 0f, 1e-8f);
     }
 
     /// <summary>
