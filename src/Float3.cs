@@ -31,8 +31,7 @@ public class Float3
 
         // If parameter cannot be cast to Float3 return false.
         Float3 p = obj as Float3;
-        // The cast to object skips the overloaded == operator, which would read the fields of a
-        // null operand.
+        // The cast to object compares the reference alone, without the overloaded == operator.
         if ((object)p == null)
         {
             return false;
@@ -56,6 +55,9 @@ public class Float3
 
     public bool Equals(Float3 value2)
     {
+        if ((object)value2 == null)
+            return false;
+
         if (x == value2.x &&
             y == value2.y &&
             z == value2.z)
@@ -81,6 +83,10 @@ public class Float3
     /// </summary>
     public static bool operator ==(Float3 value1, Vector3 value2)
     {
+        // A null Float3 holds no value, so it equals no Vector3.
+        if ((object)value1 == null)
+            return false;
+
         if(value1.x == value2.x &&
             value1.y == value2.y &&
             value1.z == value2.z)
@@ -93,6 +99,10 @@ public class Float3
 
     public static bool operator ==(Float3 value1, Float3 value2)
     {
+        // A null operand equals only another null.
+        if ((object)value1 == null || (object)value2 == null)
+            return (object)value1 == (object)value2;
+
         if (value1.x == value2.x &&
             value1.y == value2.y &&
             value1.z == value2.z)
@@ -105,6 +115,9 @@ public class Float3
 
     public static bool operator !=(Float3 value1, Vector3 value2)
     {
+        if ((object)value1 == null)
+            return true;
+
         if (value1.x == value2.x &&
             value1.y == value2.y &&
             value1.z == value2.z)
@@ -117,6 +130,9 @@ public class Float3
 
     public static bool operator !=(Float3 value1, Float3 value2)
     {
+        if ((object)value1 == null || (object)value2 == null)
+            return (object)value1 != (object)value2;
+
         if (value1.x == value2.x &&
             value1.y == value2.y &&
             value1.z == value2.z)

@@ -144,7 +144,9 @@ public static class MathUtils
         float absDot = Mathf.Abs(dot); // This is the value returned from angle / 2
         // For unit quaternions the dot is cos(angle / 2). Example: 90 degrees apart gives a dot of
         // about 0.7071, acos of 0.7854 rad, doubled to 1.5708 rad, which is 90 degrees.
-        float angle = Mathf.Acos(absDot) * 2 * Mathf.Rad2Deg; // The "* 57.29578", converts radians to degrees
+        // Rounding can put the dot of equal rotations just above 1, where Acos has no value, so it
+        // is clamped.
+        float angle = Mathf.Acos(Mathf.Clamp01(absDot)) * 2 * Mathf.Rad2Deg; // The "* 57.29578", converts radians to degrees
         
         return angle;
     }

@@ -164,6 +164,10 @@ public class UtilityTests : SceneTest
         Assert.True(value.Equals(vector) && value.Equals(same) && value.Equals((object)same));
         Assert.False(value.Equals((object)vector) || value.Equals(other) || value.Equals((object)null));
         Assert.Equal(value.GetHashCode(), same.GetHashCode());
+
+        Float3 none = null;
+        Assert.True(none == null && value != null && none != value && none != vector);
+        Assert.False(none != null || value == null || none == vector || value.Equals(none));
     }
 
     [Fact]
@@ -200,6 +204,7 @@ public class UtilityTests : SceneTest
         Assert.Equal(new Vector3(4f, 0f, 0f), MathUtils.FindClosestPointOnLineSegment(Vector3.zero, new Vector3(10f, 0f, 0f), new Vector3(4f, 3f, 0f)));
         Assert.Equal(Vector3.zero, MathUtils.FindClosestPointOnLineSegment(Vector3.zero, new Vector3(10f, 0f, 0f), new Vector3(-2f, 5f, 0f)));
         Assert.Equal(90f, Quaternion.Euler(0f, 90f, 0f).DegreesDifference(Quaternion.Euler(0f, 0f, 0f)), 2);
+        Assert.Equal(0f, Quaternion.AngleAxis(8f, Vector3.up).DegreesDifference(Quaternion.AngleAxis(8f, Vector3.up)));
         Assert.Equal((float)Math.PI, MathUtils.DegToRad(180f), 5);
 #pragma warning disable 618
         Assert.Equal(25f, MathUtils.VectorDistanceSquared(new Vector3(1f, 2f, 3f), new Vector3(4f, 6f, 3f)));
