@@ -59,8 +59,12 @@ public static class Program
         Inspector.Set(trigger, "state", "Toggle");
         Inspector.Set(trigger, "sources", new List<PlayerAudioSource> { ambienceSource });
 
-        // A sound that plays at the start and fades out over 3 s.
-        GameObject intro = Inactive("Intro", typeof(PlayerAudioSource), typeof(StopaudioTrigger));
+        // A sound that plays from the start and fades out over 3 s once the player walks into its
+        // zone.
+        GameObject intro = Inactive("Intro", typeof(BoxCollider), typeof(PlayerAudioSource), typeof(StopaudioTrigger));
+        intro.transform.position = new Vector3(3f, 0f, 0f);
+        intro.GetComponent<BoxCollider>().size = new Vector3(2f, 4f, 4f);
+        intro.GetComponent<BoxCollider>().isTrigger = true;
         AudioSourceGroup introGroup = intro.GetComponent<PlayerAudioSource>().CreateGroup(AudioType.Music, "World", "Ambience");
         introGroup.playOnAwake = true;
         intro.GetComponent<StopaudioTrigger>().audio = intro.GetComponent<PlayerAudioSource>();

@@ -70,9 +70,8 @@ public class DelayedExecution : MonoBehaviour
                 // Surround a try catch statement to catch any object destroyed errors before trying to call the invoke method.
                 try
                 {
-                    // The callback runs before its entry is removed. If it throws, the entry stays
-                    // in the list and the scan stops for this frame, so it is tried again next
-                    // frame.
+                    // The callback runs before its entry is removed; one that throws is logged and
+                    // removed below, and the scan goes on without it.
                     callbacks[i].callbackFunction();
 
                     // Remove the callback and call Update again recursively
@@ -83,9 +82,11 @@ public class DelayedExecution : MonoBehaviour
                     Update();
                     break;
                 }
-                catch (Exception)
+                catch (Exception exception)
                 {
-                    Debug.Log("Some stuff");
+                    Debug.LogError(exception);
+                    callbacks.UnstableRemoveAt(i);
+                    Update();
                     break;
                 }
             }

@@ -16,9 +16,25 @@ public class StopaudioTrigger : MonoBehaviour
         // At least one trigger side is always active; when both are off, enter is used.
         if (!onTriggerEnter && !onTriggerExit)
             onTriggerEnter = true;
+    }
 
+    /// <summary>
+    /// Fades the audio out when the player enters the trigger, if onTriggerEnter is set.
+    /// </summary>
+    void OnTriggerEnter(Collider collider)
+    {
         // Fades all groups down over 3 seconds and stops them, since the target volume is 0.
-        audio.FadeDownAll(3f);
+        if (onTriggerEnter && collider.attachedRigidbody == AssetManager.Player.rigidbody)
+            audio.FadeDownAll(3f);
+    }
+
+    /// <summary>
+    /// Fades the audio out when the player exits the trigger, if onTriggerExit is set.
+    /// </summary>
+    void OnTriggerExit(Collider collider)
+    {
+        if (onTriggerExit && collider.attachedRigidbody == AssetManager.Player.rigidbody)
+            audio.FadeDownAll(3f);
     }
 
     // Update is called once per frame

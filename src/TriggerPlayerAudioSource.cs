@@ -177,6 +177,9 @@ public class TriggerPlayerAudioSource : EventBase
                 newState = sourceWithState.currentState;
             }
 
+            // The state given is stored, so a later pass skips the sources already in it.
+            sourceWithState.currentState = newState;
+
             if (!fade)
             {
                 if (newState == State.On)
@@ -188,12 +191,14 @@ public class TriggerPlayerAudioSource : EventBase
             {
                 if (newState == State.On)
                 {
-                    if (source.GetAverageVolume() > fadeToVolume)
+                    // A fadeToVolume of 0 fades up to the active volume, and sources that are not
+                    // playing fade up from silence; only playing sources above the target fade down.
+                    if (fadeToVolume > 0f && source.AreAnyonePlaying() && source.GetAverageVolume() > fadeToVolume)
                     {
-                        // Stops the sources only when the fade goes down to silence.
-                        source.FadeDownAll(fadeTime, fadeToVolume, fadeToVolume <= 0f ? true : false);
+                        // The sources keep playing at the lower volume.
+                        source.FadeDownAll(fadeTime, fadeToVolume, false);
                     }
-                    else if (source.GetAverageVolume() < fadeToVolume)
+                    else if (fadeToVolume <= 0f || !source.AreAnyonePlaying() || source.GetAverageVolume() < fadeToVolume)
                     {
                         source.FadeUpAll(fadeTime, fadeToVolume);
                     }

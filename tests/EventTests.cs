@@ -104,24 +104,22 @@ public class EventTests : SceneTest
     }
 
     [Fact]
-    public void ThrowingCallbackHoldsTheQueueAndRunsAgainNextFrame()
+    public void ThrowingCallbackIsLoggedAndDroppedWhileTheOthersRun()
     {
         int tries = 0;
         bool later = false, added = false;
         DelayedExecution.AddDelayedCallback(0f, () =>
         {
-            if (++tries == 1)
-                throw new InvalidOperationException();
+            tries++;
+            throw new InvalidOperationException("broken callback");
         });
         DelayedExecution.AddDelayedCallback(0f, () => DelayedExecution.AddDelayedCallback(0f, () => added = true));
         DelayedExecution.AddDelayedCallback(0f, () => later = true);
         Frames(1);
-        Assert.Equal(1, tries);
-        Assert.False(later);
+        Assert.True(later && added);
+        Assert.Contains("broken callback", Log);
         Frames(1);
-        Assert.Equal(2, tries);
-        Assert.True(later);
-        Assert.True(added);
+        Assert.Equal(1, tries);
     }
 
     [Fact]
@@ -286,17 +284,45 @@ public class EventTests : SceneTest
     }
 
     [Fact]
-    public void StopAudioTriggerFadesItsSourceDownOverThreeSecondsAndStopsIt()
+    public void OnZoneWithFadeToVolumeZeroFadesUpToTheActiveVolume()
+    {
+        PlayerAudioSource source = MakeAudioZone("On", true, false, false);
+        zone.GetComponent<TriggerPlayerAudioSource>().fadeToVolume = 0f;
+        MovePlayer(true);
+        Frames(12);
+        Assert.True(source.AreAllPlaying());
+        Assert.Equal(0.5f, source.GetAverageVolume());
+    }
+
+    [Fact]
+    public void OffZoneWithRepeatSkipsSourcesItHasStoppedAlready()
+    {
+        PlayerAudioSource source = MakeAudioZone("Off", false, true, false, true);
+        MovePlayer(true);
+        Frames(1);
+        Assert.False(source.AreAnyonePlaying());
+        source.PlayAll();
+        MovePlayer(false);
+        MovePlayer(true);
+        Frames(1);
+        Assert.True(source.AreAllPlaying());
+    }
+
+    [Fact]
+    public void StopAudioTriggerFadesItsSourceDownOverThreeSecondsOnceThePlayerEnters()
     {
         MakeLibrary();
-        GameObject intro = MakeInactive("Intro", typeof(PlayerAudioSource), typeof(StopaudioTrigger));
+        GameObject intro = MakeInactive("Intro", typeof(PlayerAudioSource));
         PlayerAudioSource source = intro.GetComponent<PlayerAudioSource>();
         AudioSourceGroup group = source.CreateGroup(AudioType.Effects, "World", "Ambience");
         group.playOnAwake = true;
         group.loop = true;
-        intro.GetComponent<StopaudioTrigger>().audio = source;
         intro.SetActive(true);
-        Frames(16);
+        MakeZone<StopaudioTrigger>(t => t.audio = source);
+        Frames(5);
+        Assert.Equal(1f, group.ActiveVolume);
+        MovePlayer(true);
+        Frames(15);
         Assert.True(group.IsPlaying);
         Assert.InRange(group.ActiveVolume, 0.4f, 0.6f);
         Frames(16);
