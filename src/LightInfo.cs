@@ -60,6 +60,15 @@ public class LightInfo : MonoBehaviour
         brightnessHistory = new CircularBuffer<float>(size);        
     }
 
+    /// <summary>
+    /// Releases the render target and the read back texture along with the component.
+    /// </summary>
+    void OnDestroy()
+    {
+        Destroy(renderTarget);
+        Destroy(renderTargetTexture);
+    }
+
     void Update()
     {
         // Only one gathering coroutine runs at a time; the flag is set back after the delay.

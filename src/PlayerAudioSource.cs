@@ -156,15 +156,17 @@ public partial class PlayerAudioSource : MonoBehaviour
         internalSource.type = type;
         internalSource.group = group;
 
+        internalSource.audioClipList = AudioManager.AudioClipManager.GetGroup(list, type, group);
+        // Takes the first clip of the group before the AudioSource is added, so an empty group
+        // throws ArgumentOutOfRangeException here and leaves no component behind; this overload
+        // does not catch it.
+        AudioClip firstClip = internalSource.audioClipList[0];
+
         // Each group owns its own AudioSource component on this GameObject; RemoveSource destroys
         // it along with the group.
         internalSource.source = gameObject.AddComponent<AudioSource>();
         internalSource.source.playOnAwake = false;
-
-        internalSource.audioClipList = AudioManager.AudioClipManager.GetGroup(list, type, group);
-        // Takes the first clip of the group, so an empty group throws ArgumentOutOfRangeException
-        // here; this overload does not catch it.
-        internalSource.SetClip(internalSource.audioClipList[0]);
+        internalSource.SetClip(firstClip);
 
         groups.Add(internalSource);
 
@@ -186,8 +188,8 @@ public partial class PlayerAudioSource : MonoBehaviour
         try
         {
             internalSource.source = gameObject.AddComponent<AudioSource>();
-            // The clip always comes from the "Default" group, whatever group was chosen above.
-            internalSource.SetClip(AudioManager.AudioClipManager.GetGroup(internalSource.list, internalSource.type, "Default")[0]);
+            // The clip comes from the group chosen above.
+            internalSource.SetClip(AudioManager.AudioClipManager.GetGroup(internalSource.list, internalSource.type, internalSource.group)[0]);
             internalSource.source.playOnAwake = false;
             groups.Add(internalSource);
         }
@@ -678,9 +680,9 @@ public partial class PlayerAudioSource : MonoBehaviour
         while (Time.time < endTime)
         {
             float normalizedValue = ((Time.time - startTime) / duration);
-            // The volume rises by the elapsed fraction of duration, one unit over the whole fade;
-            // for example from 0.2 over 2 s it is 0.7 at 1 s.
-            source.ActiveVolume = currentVolume + normalizedValue;
+            // The volume rises by the elapsed fraction of duration from its start to the target;
+            // for example from 0.2 to 1 over 2 s it is 0.6 at 1 s.
+            source.ActiveVolume = currentVolume + (desiredVolume - currentVolume) * normalizedValue;
 
             // Ends early once the scaled target is reached, so a short rise finishes before the
             // duration is up.
@@ -714,8 +716,9 @@ public partial class PlayerAudioSource : MonoBehaviour
         while (Time.time < endTime)
         {
             float normalizedValue = ((Time.time - startTime) / duration);
-            // Falls by the elapsed fraction of duration; from 0.8 over 2 s it is 0.3 at 1 s.
-            source.ActiveVolume = currentVolume - normalizedValue;
+            // Falls by the elapsed fraction of duration from its start to the target; from 0.8 to 0
+            // over 2 s it is 0.4 at 1 s.
+            source.ActiveVolume = currentVolume - (currentVolume - desiredVolume) * normalizedValue;
 
             if (source.ActiveVolume <= desiredVolumeModified) break;
 

@@ -184,14 +184,15 @@ public static class ReferenceVerifier
     }
 
     /// <summary>
-    /// A variable is a valid object target only if it's type is a subtype of UnityEngine.Object.
+    /// A variable is a valid object target only if it's type is UnityEngine.Object or a subtype of
+    /// it.
     /// This excludes checks on things like strings and ints which are not valid types to check for.
     /// </summary>
     /// <param name="field">The field to check.</param>
-    /// <returns>True if the field this is a subclass of UnityEngine.Object, false otherwise.</returns>
+    /// <returns>True if the field this is UnityEngine.Object or a subclass of it, false otherwise.</returns>
     private static bool IsDerivedFromUnityObject(FieldInfo field)
     {
-        // Just check if the subtype of the field's type is type of UnityEngine.Object.
-        return field.FieldType.IsSubclassOf(typeof(UnityEngine.Object));
+        // Check if the field's type is UnityEngine.Object or a subtype of it.
+        return typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType);
     }
 }

@@ -75,11 +75,10 @@ public class AudioTests : SceneTest
         PlayerAudioSource source = MakeSource();
         Assert.Throws<ArgumentOutOfRangeException>(() => source.CreateGroup(AudioType.Effects, "Player", "Footsteps", "Crawl"));
 
-        library.groupMasterLists[0].types[0].content.Remove("Default");
-        library.groupMasterLists[0].types[0].groups.RemoveAt(0);
+        library.groupMasterLists[0].types[0].groups[0].clips.Clear();
         Assert.Null(source.CreateGroup());
         Assert.Contains("Player does not contain the type Footsteps or the type does not contain any AudioClips.", Log);
-        Assert.Single(source.gameObject.GetComponents<AudioSource>());
+        Assert.Empty(source.gameObject.GetComponents<AudioSource>());
     }
 
     [Fact]
@@ -169,12 +168,12 @@ public class AudioTests : SceneTest
         source.FadeUpAll(1f, 0.8f);
         Assert.True(group.IsPlaying);
         Frames(5);
-        Assert.Equal(0.5f, group.ActiveVolume, 4);
+        Assert.Equal(0.4f, group.ActiveVolume, 4);
         Frames(5);
         Assert.Equal(0.8f, group.ActiveVolume);
 
         source.FadeDownAll(1f, 0.3f);
-        Frames(6);
+        Frames(11);
         Assert.Equal(0.3f, group.ActiveVolume);
         Assert.True(group.IsPlaying);
         source.FadeDownAll(1f);

@@ -185,13 +185,18 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Runs OnDisable if the script was active, then removes it.
+        /// Runs OnDisable if the script was active and OnDestroy if it woke, then removes it.
         /// </summary>
         internal override void Destroy()
         {
             if (gameObject.activeInHierarchy && awoken)
             {
                 Deactivate();
+            }
+
+            if (awoken)
+            {
+                Message("OnDestroy");
             }
 
             base.Destroy();

@@ -31,6 +31,15 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Destroys an object as DestroyImmediate does: the stand-in does not wait for the end of
+        /// the frame.
+        /// </summary>
+        public static void Destroy(Object obj)
+        {
+            DestroyImmediate(obj);
+        }
+
+        /// <summary>
         /// Does this object's part of being destroyed.
         /// </summary>
         internal virtual void Destroy()
