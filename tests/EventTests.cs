@@ -274,16 +274,6 @@ public class EventTests : SceneTest
     }
 
     [Fact]
-    public void OffZoneStopsPlayingSources()
-    {
-        PlayerAudioSource source = MakeAudioZone("Off", false, false, false, true);
-        Assert.True(source.AreAllPlaying());
-        MovePlayer(true);
-        Frames(1);
-        Assert.False(source.AreAnyonePlaying());
-    }
-
-    [Fact]
     public void OnZoneWithFadeToVolumeZeroFadesUpToTheActiveVolume()
     {
         PlayerAudioSource source = MakeAudioZone("On", true, false, false);
@@ -295,9 +285,10 @@ public class EventTests : SceneTest
     }
 
     [Fact]
-    public void OffZoneWithRepeatSkipsSourcesItHasStoppedAlready()
+    public void OffZoneStopsPlayingSourcesAndWithRepeatSkipsThemOnTheNextPass()
     {
         PlayerAudioSource source = MakeAudioZone("Off", false, true, false, true);
+        Assert.True(source.AreAllPlaying());
         MovePlayer(true);
         Frames(1);
         Assert.False(source.AreAnyonePlaying());
