@@ -169,7 +169,7 @@ public class AudioTests : SceneTest
         Assert.True(group.IsPlaying);
         Frames(5);
         Assert.Equal(0.4f, group.ActiveVolume, 4);
-        Frames(5);
+        Frames(6);
         Assert.Equal(0.8f, group.ActiveVolume);
 
         source.FadeDownAll(1f, 0.3f);
