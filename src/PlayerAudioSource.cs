@@ -134,8 +134,8 @@ public partial class PlayerAudioSource : MonoBehaviour
 
         List<AudioClipGroup> groups = AudioManager.AudioClipManager.GetTypeList(list, type);
 
-        foreach (AudioClipGroup sorcery in groups)
-            groupList.Add(sorcery.name);
+        foreach (AudioClipGroup clipGroup in groups)
+            groupList.Add(clipGroup.name);
 
         return groupList;
     }
