@@ -3,13 +3,13 @@ using UnityEngine;
 public class Channel
 {
 	public bool isActive = false;
-	public float[] data = new float[1024];
+	public float[] data = new float[Graph.MAX_HISTORY];
 
 	public void Feed( float val )
 	{
         // Shifts the history one place, dropping the oldest value at index 1023, so data[0] is
         // always the newest sample.
-        for (int i = 1023; i >= 1; i--)
+        for (int i = Graph.MAX_HISTORY - 1; i >= 1; i--)
             data[i] = data[i - 1];
 		data[0] = val;
 	}
