@@ -30,9 +30,9 @@ public class Orbit : MonoBehaviour
 		{
 			// The rotations use world axes, applied in X, Y, Z order. pivot is only read in this
 			// branch.
-			transform.RotateAround(pivot.position, new Vector3(1,0,0), speedX);
-			transform.RotateAround(pivot.position, new Vector3(0,1,0), speedY);
-			transform.RotateAround(pivot.position, new Vector3(0,0,1), speedZ);
+			transform.RotateAround(pivot.position, Vector3.right, speedX);
+			transform.RotateAround(pivot.position, Vector3.up, speedY);
+			transform.RotateAround(pivot.position, Vector3.forward, speedZ);
 		}
 	}
 }

@@ -60,6 +60,12 @@ namespace UnityEngine
             get { return new Vector3(-1f, 0f, 0f); }
         }
 
+        /// <summary>(1, 0, 0).</summary>
+        public static Vector3 right
+        {
+            get { return new Vector3(1f, 0f, 0f); }
+        }
+
         /// <summary>
         /// The squared length.
         /// </summary>
@@ -147,7 +153,7 @@ namespace UnityEngine
         /// </summary>
         public static Quaternion Euler(float x, float y, float z)
         {
-            return AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, Vector3.forward);
+            return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         }
 
         /// <summary>
